@@ -1,0 +1,13 @@
+using ManicTime;
+using Microsoft.Extensions.DependencyInjection;
+using ManicTime.Client.Tracker.EventTracking.Publishers.ApplicationTracking;
+
+namespace Plugins.Visio;
+
+public class VisioPluginServiceConfigurator : IServiceConfigurator
+{
+	public void ConfigureServices(IServiceCollection services)
+	{
+		services.AddSingleton<IDocumentRetreiver, VisioRetriever>();
+	}
+}
