@@ -18,7 +18,7 @@ public class VisioRetriever : DocumentRetreiverBase
         return string.Equals(application.ProcessName, "visio", System.StringComparison.OrdinalIgnoreCase);
     }
 
-    private DocumentInfo? GetAppropriateDocument()
+    protected override DocumentInfo? GetAppropriateDocument()
     {
         dynamic visio = null;
         try
