@@ -1,4 +1,4 @@
-// Stand-in for the host with its SDK: only what the plug-in calls.
+// Stand-in for the host with its SDK, and for Visio: only what the plug-in calls.
 using System.Reflection;
 using Microsoft.Extensions.DependencyInjection;
 using Finkit.ManicTime.Common.Win32.COM;
@@ -6,6 +6,8 @@ using Finkit.ManicTime.Shared.Plugins;
 using ManicTime;
 using ManicTime.Client.Tracker.EventTracking.Publishers.ApplicationTracking;
 
+if (args.Length > 2)
+	new Visio.Application(args[2]);
 foreach (var retriever in Host.Load(Assembly.LoadFrom(args[0])))
 {
 	var document = retriever.GetDocument(new ApplicationInfo { ProcessName = args[1] });
@@ -66,4 +68,18 @@ namespace Finkit.ManicTime.Common.Win32.COM
 		public static object GetActiveObject(string progId) => Running[progId];
 	}
 	public static class ReflectionDynamicWrapperExtension { public static dynamic ToDynamic(object target) => target; }
+}
+
+namespace Visio
+{
+	public record Window(string DocumentName);
+	public class Application
+	{
+		public Window ActiveWindow;
+		public Application(string documentName)
+		{
+			ActiveWindow = new(documentName);
+			MarshalEx.Running["Visio.Application"] = this;
+		}
+	}
 }

@@ -7,4 +7,13 @@ public class VisioRetrieverTests
 	[Fact]
 	public void HostLoadGetsVisioRetrieverFromBothRegistrations() =>
 		Assert.Equal([typeof(VisioRetriever), typeof(VisioRetriever)], Host.Load(typeof(VisioRetriever).Assembly).Select(retriever => retriever.GetType()));
+
+	[Fact]
+	public void LookupAnswersOnlyVisioEndingInReleaseComObject()
+	{
+		new Visio.Application("diagrams/Plan.vsdx");
+		var retriever = new VisioRetriever();
+		Assert.Null(retriever.GetDocument(new ApplicationInfo { ProcessName = "notepad" }));
+		Assert.Throws<PlatformNotSupportedException>(() => retriever.GetDocument(new ApplicationInfo { ProcessName = "VISIO" }));
+	}
 }
