@@ -1,5 +1,4 @@
 using Finkit.ManicTime.Shared.Plugins;
-using Plugins.Visio;
 using ManicTime.Client.Tracker.EventTracking.Publishers.ApplicationTracking;
 
 namespace Plugins.Visio
