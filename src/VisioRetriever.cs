@@ -29,15 +29,12 @@ public class VisioRetriever : DocumentRetreiverBase
             if (string.IsNullOrEmpty(documentName))
                 return null;
 
-            DocumentInfo result = new DocumentInfo
+            return new DocumentInfo
             {
                 DocumentGroupName = Path.GetFileName(documentName),
-                DocumentName = documentName
+                DocumentName = documentName,
+                DocumentType = "Visio document"
             };
-
-            result.DocumentType = "Visio document";
-
-            return result;
         }
         finally
         {
